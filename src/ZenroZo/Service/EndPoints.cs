@@ -1,0 +1,10 @@
+namespace ZenroZo.Service
+{
+    public static class EndPoints
+    {
+        public static string Key => "YOUR_WHEEL_SIZE_API_KEY";
+        public static string BaseUrl => "https://api.wheel-size.com/v1/";
+
+        public static string BaseUrlApi => "https://localhost:44344/";
+    }
+}

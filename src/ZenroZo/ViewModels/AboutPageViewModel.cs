@@ -1,0 +1,32 @@
+using Prism.Mvvm;
+using Prism.Navigation;
+using Xamarin.Essentials;
+
+namespace ZenroZo.ViewModels
+{
+    public class AboutPageViewModel : ViewModelBase
+    {
+        private string _softwareVersion;
+        public string SoftwareVersion
+        {
+            get { return _softwareVersion; }
+            set { SetProperty(ref _softwareVersion, value); }
+        }
+
+        
+        private string _databaseVersion;
+        public string DatabaseVersion
+        {
+            get { return _databaseVersion; }
+            set { SetProperty(ref _databaseVersion, value); }
+        }
+
+        public AboutPageViewModel(INavigationService navigationService): base(navigationService)
+        {
+          
+            Title = Resources.AppResources.lbAbout;
+            SoftwareVersion = Resources.AppResources.lbVersion+": "+VersionTracking.CurrentVersion;
+            DatabaseVersion = "DB: 1.0.0";
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Mvvm;
+
+namespace ZenroZo.ViewModels
+{
+    public class InfoPageViewModel : BindableBase
+    {
+        public InfoPageViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Prism.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using ZenroZo.Models.SQLiteModel;
+using ZenroZo.Resources;
+using Prism.Common;
+
+namespace ZenroZo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectEnginePage : ContentPage
+    {
+        
+
+        public SelectEnginePage()
+        {
+            InitializeComponent();
+        }
+
+        
+    }
+}
