@@ -1,4 +1,3 @@
-using Essential.AbstractionLayer;
 using Prism.Navigation;
 using Prism.Services;
 using ZenroZo.Model;

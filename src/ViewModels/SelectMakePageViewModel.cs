@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using XF.Material.Forms.UI.Dialogs;
 using Xamarin.Forms;
-using Essential.AbstractionLayer;
 using ZenroZo.Resources;
 
 namespace ZenroZo.ViewModels

@@ -1,4 +1,3 @@
-using Essential.AbstractionLayer;
 using ZenroZo.Model;
 using Prism.Services;
 using ZenroZo.Views;
@@ -199,12 +198,12 @@ namespace ZenroZo.ViewModels
         {
             if (string.IsNullOrWhiteSpace(_searchText))
             {
-                 TireList = _ItemsUnfiltered;
+                 TireInformation = _ItemsUnfiltered;
             }
             else
             {
                 _ItemsFiltered = new List<WheelSizeVehicle>(_ItemsUnfiltered.Where(i => i.listTire.ToLower().Contains(_searchText.ToLower())));
-                TireList = _ItemsFiltered;
+                TireInformation = _ItemsFiltered;
             }
         }
 

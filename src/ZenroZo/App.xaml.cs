@@ -69,6 +69,30 @@ namespace ZenroZo
             await NavigationService.NavigateAsync("NavigationPage/MainPage");
         }
 
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterForNavigation<NavigationPage>();
+            containerRegistry.RegisterForNavigation<MainPage>();
+            containerRegistry.RegisterForNavigation<AboutPage>();
+            containerRegistry.RegisterForNavigation<AccountPage>();
+            containerRegistry.RegisterForNavigation<AccountPasswordPage>();
+            containerRegistry.RegisterForNavigation<AccountRegPage>();
+            containerRegistry.RegisterForNavigation<EULAPage>();
+            containerRegistry.RegisterForNavigation<FavoritePage>();
+            containerRegistry.RegisterForNavigation<InfoPage>();
+            containerRegistry.RegisterForNavigation<MenuAccountPage>();
+            containerRegistry.RegisterForNavigation<SelectMakePage>();
+            containerRegistry.RegisterForNavigation<SelectYearPage>();
+            containerRegistry.RegisterForNavigation<SelectCarModelPage>();
+            containerRegistry.RegisterForNavigation<SelectEnginePage>();
+            containerRegistry.RegisterForNavigation<SelectTirePage>();
+            containerRegistry.RegisterForNavigation<VehicleInfoPage>();
+            containerRegistry.RegisterForNavigation<ToolsInfoPage>();
+            containerRegistry.RegisterForNavigation<ToolInfoDetailPage>();
+            containerRegistry.RegisterForNavigation<Views.PDF.EULAPdfPage, PDF.ViewModels.EULAPdfPageViewModel>();
+            containerRegistry.RegisterForNavigation<Views.PDF.QuickGuidePdfPage, PDF.ViewModels.QuickGuidePdfPageViewModel>();
+        }
+
         void LoadStyles()
         {
             if (CheckScreenSize())

@@ -1,3 +1,5 @@
+using System;
+using Prism.Commands;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Xamarin.Essentials;
@@ -21,8 +23,11 @@ namespace ZenroZo.ViewModels
             set { SetProperty(ref _databaseVersion, value); }
         }
 
+        public DelegateCommand<string> CommandNavWebSite { get; private set; }
+
         public AboutPageViewModel(INavigationService navigationService): base(navigationService)
         {
+            CommandNavWebSite = new DelegateCommand<string>(async url => await Launcher.OpenAsync(new Uri(url)));
           
             Title = Resources.AppResources.lbAbout;
             SoftwareVersion = Resources.AppResources.lbVersion+": "+VersionTracking.CurrentVersion;

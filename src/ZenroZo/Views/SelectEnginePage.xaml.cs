@@ -1,7 +1,6 @@
 using Prism.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZenroZo.Models.SQLiteModel;
 using ZenroZo.Resources;
 using Prism.Common;
 

@@ -1,6 +1,5 @@
 using Prism.Navigation;
 using ZenroZo.Model;
-using ZenroZo.View;
 using System;
 
 

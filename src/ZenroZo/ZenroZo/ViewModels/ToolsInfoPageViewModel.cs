@@ -1,6 +1,5 @@
 using ZenroZo.Data;
 using ZenroZo.Model;
-using ZenroZo.View;
 using ZenroZo.Resources;
 using System.Collections.Generic;
 using System.Threading.Tasks;
