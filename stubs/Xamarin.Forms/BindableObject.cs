@@ -146,9 +146,6 @@ namespace Xamarin.Forms
         private readonly List<INotifyPropertyChanged> watched = new List<INotifyPropertyChanged>();
         private bool applying;
 
-        public Binding() { }
-        public Binding(string path) { Path = path; }
-
         public string Path { get; set; }
         public object Source { get; set; }
 
