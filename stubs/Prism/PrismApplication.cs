@@ -28,8 +28,9 @@ namespace Prism
             initializer?.RegisterTypes(registry);
             RegisterTypes(registry);
             registry.Provider = registry.Services.BuildServiceProvider();
-            NavigationService = new PageNavigationService(registry, null);
-            ConsoleHost.Back = () => NavigationService is PageNavigationService n ? n.GoBackFromTopAsync() : Task.CompletedTask;
+            var navigation = new PageNavigationService(registry, null);
+            NavigationService = navigation;
+            ConsoleHost.Back = navigation.GoBackFromTopAsync;
             OnInitialized();
         }
 

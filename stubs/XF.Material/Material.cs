@@ -19,15 +19,14 @@ namespace XF.Material.Forms.UI
     public class MaterialCard : Frame
     {
         public ICommand ClickCommand { get => Get<ICommand>(); set => Set(value); }
-        public object ClickCommandParameter { get => Get<object>(); set => Set(value); }
         public bool IsClickable { get => Get(false); set => Set(value); }
 
         protected override bool OnTapped()
         {
             if (!IsClickable || ClickCommand == null)
                 return base.OnTapped();
-            if (ClickCommand.CanExecute(ClickCommandParameter))
-                ClickCommand.Execute(ClickCommandParameter);
+            if (ClickCommand.CanExecute(null))
+                ClickCommand.Execute(null);
             return true;
         }
     }
