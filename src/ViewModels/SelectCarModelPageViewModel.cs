@@ -50,12 +50,19 @@ namespace ZenroZo.ViewModels
 
             if (_ItemsUnfiltered == null)
             {
-                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                try
                 {
-                    var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllModel(EndPoints.Key, App.MakeSlug, App.YearSlug.ToString());
-                    ModelList = list;
-                    _ItemsUnfiltered = ModelList;
-                    ModelSelect = null;
+                    using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                    {
+                        var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllModel(EndPoints.Key, App.MakeSlug, App.YearSlug.ToString());
+                        ModelList = list;
+                        _ItemsUnfiltered = ModelList;
+                        ModelSelect = null;
+                    }
+                }
+                catch (System.Exception)
+                {
+                    await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
                 }
             }
         }
@@ -76,6 +83,7 @@ namespace ZenroZo.ViewModels
             if (!(Prism.PrismApplicationBase.Current as App).CheckConnection())
             {
                 await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
+                ModelSelect = null;
                 IsEnable = true;
                 return;
             }
@@ -102,7 +110,7 @@ namespace ZenroZo.ViewModels
         }
         public void PerformSearch()
         {
-            if (string.IsNullOrWhiteSpace(_searchText))
+            if (string.IsNullOrWhiteSpace(_searchText) || _ItemsUnfiltered == null)
             {
                  ModelList = _ItemsUnfiltered;
             }

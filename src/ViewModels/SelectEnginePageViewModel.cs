@@ -54,15 +54,22 @@ namespace ZenroZo.ViewModels
 
             if (_ItemsUnfiltered == null)
             {
-                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                try
                 {
-                    var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllEngine(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString());
-                    EngineList = list;
+                    using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                    {
+                        var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllEngine(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString());
+                        EngineList = list;
 
-                    EngineList = EngineList.OrderBy(x => x.market.name).ThenBy(n => n.trim).ToList();
+                        EngineList = EngineList.OrderBy(x => x.market.name).ThenBy(n => n.trim).ToList();
                     
-                    _ItemsUnfiltered = EngineList;
-                    EngineSelect = null;
+                        _ItemsUnfiltered = EngineList;
+                        EngineSelect = null;
+                    }
+                }
+                catch (Exception)
+                {
+                    await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
                 }
             }
         }
@@ -83,6 +90,7 @@ namespace ZenroZo.ViewModels
             if (!(Prism.PrismApplicationBase.Current as App).CheckConnection())
             {
                 await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
+                EngineSelect = null;
                 IsEnable = true;
                 return;
             }
@@ -109,7 +117,7 @@ namespace ZenroZo.ViewModels
         }
         public void PerformSearch()
         {
-            if (string.IsNullOrWhiteSpace(_searchText))
+            if (string.IsNullOrWhiteSpace(_searchText) || _ItemsUnfiltered == null)
             {
                 EngineList = _ItemsUnfiltered;
             }

@@ -52,11 +52,18 @@ namespace ZenroZo.ViewModels
 
             if (_ItemsUnfiltered == null)
             {
-                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                try
                 {
-                    MakeList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllMakes(EndPoints.Key);
-                    _ItemsUnfiltered = MakeList;
-                    MakeSelect = null;
+                    using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+                    {
+                        MakeList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllMakes(EndPoints.Key);
+                        _ItemsUnfiltered = MakeList;
+                        MakeSelect = null;
+                    }
+                }
+                catch (System.Exception)
+                {
+                    await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
                 }
             }
         }
@@ -91,7 +98,7 @@ namespace ZenroZo.ViewModels
         }
         public void PerformSearch()
         {
-            if (string.IsNullOrWhiteSpace(_searchText))
+            if (string.IsNullOrWhiteSpace(_searchText) || _ItemsUnfiltered == null)
             {
                  MakeList = _ItemsUnfiltered;
             }

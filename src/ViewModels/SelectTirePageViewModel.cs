@@ -42,7 +42,7 @@ namespace ZenroZo.ViewModels
             _navigationService = navigationService;
             _dialogService = dialogService;
             
-            Task.Run(async () => { await GetAllModelsByMakeYearModelEngine(); });
+            _ = GetAllModelsByMakeYearModelEngine();
             
             CommandHomeButton = new Command(async () => await HomeButton());
             CommandInfoButton = new Command(async () => await InfoButton());
@@ -67,6 +67,7 @@ namespace ZenroZo.ViewModels
             if (!(Prism.PrismApplicationBase.Current as App).CheckConnection())
             {
                 await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
+                VehicleSelect = null;
                 IsEnable = true;
                 return;
             }
@@ -96,94 +97,101 @@ namespace ZenroZo.ViewModels
         }
         private async Task GetAllModelsByMakeYearModelEngine()
         {
-            using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
+            try
             {
-                //Get all Vehicle from MakeSlug YearSlug ModelSlug EngineSlug
-                var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
-                TireInformation = list;            
-            
-                for(int i = 0; i <= TireInformation[0].wheels.Count-1; i++)
+                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
                 {
-                    WheelSizeVehicle vehicle = new WheelSizeVehicle();
+                    //Get all Vehicle from MakeSlug YearSlug ModelSlug EngineSlug
+                    var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
+                    TireInformation = list;            
+            
+                    for(int i = 0; TireInformation.Count > 0 && i <= TireInformation[0].wheels.Count-1; i++)
+                    {
+                        WheelSizeVehicle vehicle = new WheelSizeVehicle();
                     
-                    if (TireInformation[0].wheels[i].front.tire != "" && TireInformation[0].wheels[i].rear.tire == "")
-                    {
-                        vehicle.listTire = TireInformation[0].wheels[i].front.tire + " "
-                                        + TireInformation[0].wheels[i].front.load_index.ToString() + " "
-                                        + TireInformation[0].wheels[i].front.speed_index;
-
-                        vehicle.body = TireInformation[0].body;
-                        vehicle.trim = TireInformation[0].trim;
-                        vehicle.wheels.Add(TireInformation[0].wheels[i]);
-                        vehicle.bolt_pattern = TireInformation[0].bolt_pattern;
-                        vehicle.centre_bore = TireInformation[0].centre_bore;
-                        vehicle.engine_code = TireInformation[0].engine_code;
-                        vehicle.engine_type = TireInformation[0].engine_type;
-                        vehicle.lock_text = TireInformation[0].lock_text;
-                        vehicle.lock_type = TireInformation[0].lock_type;
-                        vehicle.slug = TireInformation[0].slug;
-                        vehicle.torque = TireInformation[0].torque;
-
-
-                        TireList.Add(new WheelSizeVehicle 
-                        { 
-                            ID = i,
-                            listTire = vehicle.listTire,
-                            body = vehicle.body,
-                            trim = vehicle.trim,
-                            wheels = vehicle.wheels,
-                            bolt_pattern = vehicle.bolt_pattern,
-                            centre_bore = vehicle.centre_bore,
-                            engine_code = vehicle.engine_code,
-                            engine_type = vehicle.engine_type,
-                            lock_text = vehicle.lock_text,
-                            lock_type = vehicle.lock_type,
-                            slug = vehicle.slug,
-                            torque = vehicle.torque,
-                        });
-
-                    }
-                    else if (TireInformation[0].wheels[i].front.tire != "" && TireInformation[0].wheels[i].rear.tire != "")
-                    {
-                        vehicle.listTire =  "F: " +TireInformation[0].wheels[i].front.tire + " "
-                                        + TireInformation[0].wheels[i].front.load_index.ToString() + " "
-                                        + TireInformation[0].wheels[i].front.speed_index
-                                        + "R: "
-                                        +TireInformation[0].wheels[i].rear.tire + " "
-                                        + TireInformation[0].wheels[i].rear.load_index.ToString() + " "
-                                        + TireInformation[0].wheels[i].rear.speed_index;
-
-                        vehicle.body = TireInformation[0].body;
-                        vehicle.trim = TireInformation[0].trim;
-                        vehicle.wheels.Add(TireInformation[0].wheels[i]);
-                        vehicle.bolt_pattern = TireInformation[0].bolt_pattern;
-                        vehicle.centre_bore = TireInformation[0].centre_bore;
-                        vehicle.engine_code = TireInformation[0].engine_code;
-                        vehicle.engine_type = TireInformation[0].engine_type;
-                        vehicle.lock_text = TireInformation[0].lock_text;
-                        vehicle.lock_type = TireInformation[0].lock_type;
-                        vehicle.slug = TireInformation[0].slug;
-                        vehicle.torque = TireInformation[0].torque;
-
-                        TireList.Add(new WheelSizeVehicle
+                        if (TireInformation[0].wheels[i].front.tire != "" && TireInformation[0].wheels[i].rear.tire == "")
                         {
-                            ID = i,
-                            listTire = vehicle.listTire,
-                            body = vehicle.body,
-                            trim = vehicle.trim,
-                            wheels = vehicle.wheels,
-                            bolt_pattern = vehicle.bolt_pattern,
-                            centre_bore = vehicle.centre_bore,
-                            engine_code = vehicle.engine_code,
-                            engine_type = vehicle.engine_type,
-                            lock_text = vehicle.lock_text,
-                            lock_type = vehicle.lock_type,
-                            slug = vehicle.slug,
-                            torque = vehicle.torque,
-                        });
-                    }
-                }
+                            vehicle.listTire = TireInformation[0].wheels[i].front.tire + " "
+                                            + TireInformation[0].wheels[i].front.load_index.ToString() + " "
+                                            + TireInformation[0].wheels[i].front.speed_index;
 
+                            vehicle.body = TireInformation[0].body;
+                            vehicle.trim = TireInformation[0].trim;
+                            vehicle.wheels.Add(TireInformation[0].wheels[i]);
+                            vehicle.bolt_pattern = TireInformation[0].bolt_pattern;
+                            vehicle.centre_bore = TireInformation[0].centre_bore;
+                            vehicle.engine_code = TireInformation[0].engine_code;
+                            vehicle.engine_type = TireInformation[0].engine_type;
+                            vehicle.lock_text = TireInformation[0].lock_text;
+                            vehicle.lock_type = TireInformation[0].lock_type;
+                            vehicle.slug = TireInformation[0].slug;
+                            vehicle.torque = TireInformation[0].torque;
+
+
+                            TireList.Add(new WheelSizeVehicle 
+                            { 
+                                ID = i,
+                                listTire = vehicle.listTire,
+                                body = vehicle.body,
+                                trim = vehicle.trim,
+                                wheels = vehicle.wheels,
+                                bolt_pattern = vehicle.bolt_pattern,
+                                centre_bore = vehicle.centre_bore,
+                                engine_code = vehicle.engine_code,
+                                engine_type = vehicle.engine_type,
+                                lock_text = vehicle.lock_text,
+                                lock_type = vehicle.lock_type,
+                                slug = vehicle.slug,
+                                torque = vehicle.torque,
+                            });
+
+                        }
+                        else if (TireInformation[0].wheels[i].front.tire != "" && TireInformation[0].wheels[i].rear.tire != "")
+                        {
+                            vehicle.listTire =  "F: " +TireInformation[0].wheels[i].front.tire + " "
+                                            + TireInformation[0].wheels[i].front.load_index.ToString() + " "
+                                            + TireInformation[0].wheels[i].front.speed_index
+                                            + " R: "
+                                            +TireInformation[0].wheels[i].rear.tire + " "
+                                            + TireInformation[0].wheels[i].rear.load_index.ToString() + " "
+                                            + TireInformation[0].wheels[i].rear.speed_index;
+
+                            vehicle.body = TireInformation[0].body;
+                            vehicle.trim = TireInformation[0].trim;
+                            vehicle.wheels.Add(TireInformation[0].wheels[i]);
+                            vehicle.bolt_pattern = TireInformation[0].bolt_pattern;
+                            vehicle.centre_bore = TireInformation[0].centre_bore;
+                            vehicle.engine_code = TireInformation[0].engine_code;
+                            vehicle.engine_type = TireInformation[0].engine_type;
+                            vehicle.lock_text = TireInformation[0].lock_text;
+                            vehicle.lock_type = TireInformation[0].lock_type;
+                            vehicle.slug = TireInformation[0].slug;
+                            vehicle.torque = TireInformation[0].torque;
+
+                            TireList.Add(new WheelSizeVehicle
+                            {
+                                ID = i,
+                                listTire = vehicle.listTire,
+                                body = vehicle.body,
+                                trim = vehicle.trim,
+                                wheels = vehicle.wheels,
+                                bolt_pattern = vehicle.bolt_pattern,
+                                centre_bore = vehicle.centre_bore,
+                                engine_code = vehicle.engine_code,
+                                engine_type = vehicle.engine_type,
+                                lock_text = vehicle.lock_text,
+                                lock_type = vehicle.lock_type,
+                                slug = vehicle.slug,
+                                torque = vehicle.torque,
+                            });
+                        }
+                    }
+
+                }
+            }
+            catch (Exception)
+            {
+                await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
             }
 
             TireInformation = TireList;

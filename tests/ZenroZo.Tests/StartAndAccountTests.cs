@@ -54,6 +54,10 @@ namespace ZenroZo.Tests
             Assert.StartsWith("== AccountPage: Account Information", account);
             Assert.Contains("Email : \n", account.Replace("\r", ""));
             Assert.Contains("ID : " + token.ToUpper(), account);
+
+            var fresh = Phone.Screens(new Phone().Run(Phone.Navigate("AccountPage"))).Last();
+            Assert.StartsWith("== AccountPage: Account Information", fresh);
+            Assert.Contains("ID : \n", fresh.Replace("\r", ""));
         }
 
         [Fact]

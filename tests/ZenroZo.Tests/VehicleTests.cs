@@ -1,5 +1,8 @@
+using System;
 using System.Linq;
+using SQLite;
 using Xunit;
+using ZenroZo.Model;
 
 namespace ZenroZo.Tests
 {
@@ -48,11 +51,46 @@ namespace ZenroZo.Tests
         [Fact]
         public void VehicleWithoutBoltPatternOrHubSaysSorryAndOffersNoConfirm()
         {
-            var info = Last(new Phone().Consented().Run(VehicleCard, "tap Ford", "tap 2018", "tap Ka", "tap 1.2 [Mk3] (EUDM) - 69HP"));
+            var phone = new Phone().Consented();
+            var info = Last(phone.Run(VehicleCard, "tap Ford", "tap 2018", "tap Ka", "tap 1.2 [Mk3] (EUDM) - 69HP"));
+            var nullPattern = Last(phone.Run(VehicleCard, "tap Ford", "tap 2018", "tap Ka", "tap 1.5 [Mk3] (EUDM) - 74HP"));
+            using (var db = new SQLiteConnection(phone.Database))
+                db.Insert(new Favorite { fav_Make = "Ford", fav_Year = 2018, fav_Model = "Ka", fav_Engine = "1.0 [Mk3] (EUDM)",
+                                         fav_MakeSlug = "ford", fav_YearSlug = 2018, fav_ModelSlug = "ka", fav_EngineSlug = "1.0" });
+            var unlisted = Last(phone.Run("tap Favoritos", "tap Ka"));
 
-            Assert.Contains("Sorry. We were not able to provide the Hub/Bolt Pattern at this time.", info);
-            Assert.DoesNotContain("[CONFIRM]", info);
-            Assert.Contains("---", info);
+            foreach (var screen in new[] { info, nullPattern, unlisted })
+            {
+                Assert.Contains("Sorry. We were not able to provide the Hub/Bolt Pattern at this time.", screen);
+                Assert.DoesNotContain("[CONFIRM]", screen);
+                Assert.Contains("---", screen);
+            }
+        }
+
+        [Fact]
+        public void EachPageThatAsksTheApiSaysSoWhenTheRequestFailsAndStaysUsable()
+        {
+            var api = Environment.GetEnvironmentVariable("WHEEL_SIZE_API_URL");
+            Action failing = () => Environment.SetEnvironmentVariable("WHEEL_SIZE_API_URL", api.Replace("/v1/", "/v0/"));
+            Action working = () => Environment.SetEnvironmentVariable("WHEEL_SIZE_API_URL", api);
+            var phone = new Phone().Consented();
+            try
+            {
+                var output = phone.Run(failing, VehicleCard, "Ok", "type Marca = yo", working, "back", VehicleCard,
+                    failing, "tap Toyota", "Ok", "type Ano = 19", working, "back", "tap Toyota",
+                    failing, "tap 2020", "Ok", "type Modelo = co", working, "back", "tap 2020",
+                    failing, "tap Corolla", "Ok", "type Motor de pesquisa = 1.8", working, "back", "tap Corolla",
+                    failing, "tap 1.8i [E210] (USDM) - 139HP", "Ok", "tap CONFIRM", Phone.Navigate("SelectTirePage"), "Ok", "type Tamanho pneu = 225");
+
+                Assert.Equal(6, output.Split("[alert] Network: ").Length - 1);
+                Assert.DoesNotContain("[error]", output);
+                Assert.Contains(Phone.Screens(output), s => s.StartsWith("== ToolsInfoPage"));
+                Assert.StartsWith("== SelectTirePage", Last(output));
+            }
+            finally
+            {
+                working();
+            }
         }
 
         [Fact]
@@ -73,10 +111,10 @@ namespace ZenroZo.Tests
         public void TyrePageListsTheVehiclesTyresFiltersThemAndOpensTheVehicle()
         {
             var screens = Phone.Screens(new Phone().Consented().Run(VehicleCard, "tap Volkswagen", "tap 2020", "tap Golf", "tap 2.0 TSI [VIII] (EUDM) - 242HP",
-                Phone.Navigate("SelectTirePage"), "type Tamanho pneu = 235", "tap F: 225/40R18 92 YR: 235/40R18 95 Y"));
+                Phone.Navigate("SelectTirePage"), "type Tamanho pneu = 235", "tap F: 225/40R18 92 Y R: 235/40R18 95 Y"));
 
-            Assert.Equal(new[] { "* 225/45R17 94 W", "* F: 225/40R18 92 YR: 235/40R18 95 Y" }, Rows(screens[6]));
-            Assert.Equal(new[] { "* F: 225/40R18 92 YR: 235/40R18 95 Y" }, Rows(screens[7]));
+            Assert.Equal(new[] { "* 225/45R17 94 W", "* F: 225/40R18 92 Y R: 235/40R18 95 Y" }, Rows(screens[6]));
+            Assert.Equal(new[] { "* F: 225/40R18 92 Y R: 235/40R18 95 Y" }, Rows(screens[7]));
             Assert.StartsWith("== VehicleInfoPage", screens[8]);
             Assert.Contains("5x112", screens[8]);
         }

@@ -19,7 +19,7 @@ namespace ZenroZo.Service
         }
         public List<string> GetSearchResults(string queryString)
         {
-            string normalizedQuery = queryString?.ToLower() ?? "";
+            string normalizedQuery = queryString?.ToLowerInvariant() ?? "";
             return Ferramentas.Where(f => f.ToLowerInvariant().Contains(normalizedQuery)).ToList();
 
         }

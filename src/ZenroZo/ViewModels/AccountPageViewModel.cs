@@ -21,10 +21,10 @@ namespace ZenroZo.ViewModels
             
             Account account = _accountTable.GetAccount();
 
-            Email = account.ac_email;
+            Email = account?.ac_email;
 
 
-            ID = Task.Run(async () => await CheckUUID()).Result.ToUpper();
+            ID = Task.Run(async () => await CheckUUID()).Result?.ToUpper();
             
         }
         private async Task<string> CheckUUID()

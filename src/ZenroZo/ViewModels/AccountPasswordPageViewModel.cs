@@ -64,7 +64,7 @@ namespace ZenroZo.ViewModels
                 return;
             }
 
-            string oauthToken = "";
+            string oauthToken = null;
             try
             {
                 oauthToken = await SecureStorage.GetAsync("token");

@@ -72,7 +72,7 @@ namespace ZenroZo.ViewModels
             IsEnable = false;
 
 
-            string oauthToken = "";
+            string oauthToken = null;
             try
             {
                 oauthToken = await SecureStorage.GetAsync("token");

@@ -58,11 +58,18 @@ namespace ZenroZo.ViewModels
 
             if (_ItemsUnfiltered == null)
             {
-                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, ((App)App.Current).LoadingConfiguration()))
+                try
                 {
-                    YearList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllYears(EndPoints.Key, App.MakeSlug);
-                    _ItemsUnfiltered = YearList;
-                    YearSelect = null;
+                    using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, ((App)App.Current).LoadingConfiguration()))
+                    {
+                        YearList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllYears(EndPoints.Key, App.MakeSlug);
+                        _ItemsUnfiltered = YearList;
+                        YearSelect = null;
+                    }
+                }
+                catch (Exception)
+                {
+                    await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
                 }
             }
 
@@ -121,7 +128,7 @@ namespace ZenroZo.ViewModels
 
         public void PerformSearch()
         {
-            if (string.IsNullOrWhiteSpace(SearchText))
+            if (string.IsNullOrWhiteSpace(SearchText) || _ItemsUnfiltered == null)
             {
                 YearList = _ItemsUnfiltered;
 

@@ -89,86 +89,94 @@ namespace ZenroZo.ViewModels
         // Life Cycle
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
-            using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, ((App)App.Current).LoadingConfiguration()))
+            try
             {
-                List<WheelSizeEngine> FList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllInformationVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
-                FinalList = FList;
-                VehicleInformation = FinalList.FirstOrDefault();
-
-                Make = App.Make;
-                CarModel = App.Model;
-                ModelYear = App.Year.ToString();
-                EngineTrim = App.Engine;
-
-
-                if (VehicleInformation.bolt_pattern != "" && VehicleInformation.bolt_pattern != "N/A")
+                using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, ((App)App.Current).LoadingConfiguration()))
                 {
-                    BoltPattern = VehicleInformation.bolt_pattern;
-                }
-                else
-                {
-                    BoltPattern = "---";
-                }
+                    List<WheelSizeEngine> FList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllInformationVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
+                    FinalList = FList;
+                    VehicleInformation = FinalList.FirstOrDefault() ?? new WheelSizeEngine();
 
-                if (VehicleInformation.centre_bore != null)
-                {
-                    Hub = VehicleInformation.centre_bore.ToString();
-                }
-                else
-                {
-                    Hub = "---";
-                }
+                    Make = App.Make;
+                    CarModel = App.Model;
+                    ModelYear = App.Year.ToString();
+                    EngineTrim = App.Engine;
 
-                if (Hub == "---" && (BoltPattern == "N/A" || BoltPattern == "---"))
-                {
-                    NoTools = true;
-                    NoToolsButtom = false;
-                }
 
-                if (VehicleInformation.lock_text != null)
-                {
-                    if (VehicleInformation.lock_text.Substring(0, 1) == "M")
+                    if (!string.IsNullOrEmpty(VehicleInformation.bolt_pattern) && VehicleInformation.bolt_pattern != "N/A")
                     {
-                        string[] locktext = VehicleInformation.lock_text.Split('x');
-                        Thread = locktext[0] + "mm x " + locktext[1] + "mm";
+                        BoltPattern = VehicleInformation.bolt_pattern;
                     }
                     else
                     {
-                        Thread = VehicleInformation.lock_text;
+                        BoltPattern = "---";
                     }
-                }
-                else
-                {
-                    Thread = "---";
-                }
 
-
-                if (VehicleInformation.lock_type != "")
-                {
-                    LockType = VehicleInformation.lock_type;
-                }
-                else
-                {
-                    LockType = "---";
-                }
-
-                if (VehicleInformation.torque != null)
-                {
-                    string[] torque = VehicleInformation.torque.Split('-');
-
-                    if (torque.Count() == 2)
+                    if (VehicleInformation.centre_bore != null)
                     {
-                        Torque = torque[0] + " / " + Math.Truncate(Math.Round(Convert.ToDouble(torque[0].Trim()) * 0.73756)).ToString() + "'ft-lb" + " - " + torque[1] + " / " + Math.Truncate(Math.Round(Convert.ToDouble(torque[1].Trim().Replace("Nm", "")) * 0.73756)).ToString() + "'ft-lb";
+                        Hub = VehicleInformation.centre_bore.ToString();
                     }
                     else
                     {
-                        Torque = VehicleInformation.torque + " / " + Math.Truncate(Math.Round(Convert.ToDouble(VehicleInformation.torque.Trim().Replace("Nm", "")) * 0.73756)).ToString() + " 'ft-lb";
+                        Hub = "---";
+                    }
+
+                    if (Hub == "---" && (BoltPattern == "N/A" || BoltPattern == "---"))
+                    {
+                        NoTools = true;
+                        NoToolsButtom = false;
+                    }
+
+                    if (VehicleInformation.lock_text != null)
+                    {
+                        if (VehicleInformation.lock_text.Substring(0, 1) == "M")
+                        {
+                            string[] locktext = VehicleInformation.lock_text.Split('x');
+                            Thread = locktext[0] + "mm x " + locktext[1] + "mm";
+                        }
+                        else
+                        {
+                            Thread = VehicleInformation.lock_text;
+                        }
+                    }
+                    else
+                    {
+                        Thread = "---";
+                    }
+
+
+                    if (VehicleInformation.lock_type != "")
+                    {
+                        LockType = VehicleInformation.lock_type;
+                    }
+                    else
+                    {
+                        LockType = "---";
+                    }
+
+                    if (VehicleInformation.torque != null)
+                    {
+                        string[] torque = VehicleInformation.torque.Split('-');
+
+                        if (torque.Count() == 2)
+                        {
+                            Torque = torque[0] + " / " + Math.Truncate(Math.Round(Convert.ToDouble(torque[0].Trim()) * 0.73756)).ToString() + "'ft-lb" + " - " + torque[1] + " / " + Math.Truncate(Math.Round(Convert.ToDouble(torque[1].Trim().Replace("Nm", "")) * 0.73756)).ToString() + "'ft-lb";
+                        }
+                        else
+                        {
+                            Torque = VehicleInformation.torque + " / " + Math.Truncate(Math.Round(Convert.ToDouble(VehicleInformation.torque.Trim().Replace("Nm", "")) * 0.73756)).ToString() + " 'ft-lb";
+                        }
+                    }
+                    else
+                    {
+                        Torque = "---";
                     }
                 }
-                else
-                {
-                    Torque = "---";
-                }
+            }
+            catch (Exception)
+            {
+                BoltPattern = "---";
+                await _dialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
             }
 
 
