@@ -22,14 +22,14 @@ namespace ZenroZo.Data
         /// </summary>
         public List<Favorite> GetFavoriteListSlug(string make, string year, string model, string engine)
         {
-            return App.Database._database.Query<Favorite>("SELECT * FROM Favorite WHERE fav_Make = ? and fav_Model = ? and fav_Year = ? and fav_Engine = ?", make, model, year.ToString(), engine);
+            return App.Database._database.Query<Favorite>("SELECT * FROM Favorite WHERE fav_Make = ? and fav_Model = ? and fav_Year = ? and fav_Engine = ?", make, model, year, engine);
         }
         /// <summary>
         /// Get the List<Favorites> from the Database with parameter Make, Year, Model and Engine.
         /// </summary>
         public List<Favorite> GetFavorite(string make, string year, string model, string engine)
         {
-            return App.Database._database.Query<Favorite>("SELECT * FROM Favorite WHERE fav_Make = ? and fav_Model = ? and fav_Year = ? and fav_Engine = ?", make, model, year.ToString(), engine);
+            return App.Database._database.Query<Favorite>("SELECT * FROM Favorite WHERE fav_Make = ? and fav_Model = ? and fav_Year = ? and fav_Engine = ?", make, model, year, engine);
         }
         /// <summary>
         /// Insert a new Favorite in the Database.

@@ -54,8 +54,7 @@ namespace ZenroZo.ViewModels
                 {
                     using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
                     {
-                        var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllModel(EndPoints.Key, App.MakeSlug, App.YearSlug.ToString());
-                        ModelList = list;
+                        ModelList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllModel(EndPoints.Key, App.MakeSlug, App.YearSlug.ToString());
                         _ItemsUnfiltered = ModelList;
                         ModelSelect = null;
                     }

@@ -58,8 +58,7 @@ namespace ZenroZo.ViewModels
                 {
                     using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
                     {
-                        var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllEngine(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString());
-                        EngineList = list;
+                        EngineList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllEngine(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString());
 
                         EngineList = EngineList.OrderBy(x => x.market.name).ThenBy(n => n.trim).ToList();
                     

@@ -102,8 +102,7 @@ namespace ZenroZo.ViewModels
                 using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, (Prism.PrismApplicationBase.Current as App).LoadingConfiguration()))
                 {
                     //Get all Vehicle from MakeSlug YearSlug ModelSlug EngineSlug
-                    var list = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
-                    TireInformation = list;            
+                    TireInformation = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
             
                     for(int i = 0; TireInformation.Count > 0 && i <= TireInformation[0].wheels.Count-1; i++)
                     {

@@ -93,8 +93,7 @@ namespace ZenroZo.ViewModels
             {
                 using (await MaterialDialog.Instance.LoadingDialogAsync(AppResources.lbLoading, ((App)App.Current).LoadingConfiguration()))
                 {
-                    List<WheelSizeEngine> FList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllInformationVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
-                    FinalList = FList;
+                    FinalList = await RestService.For<IRestApi>(EndPoints.BaseUrl).GetAllInformationVehicle(EndPoints.Key, App.MakeSlug, App.ModelSlug, App.YearSlug.ToString(), App.EngineSlug);
                     VehicleInformation = FinalList.FirstOrDefault() ?? new WheelSizeEngine();
 
                     Make = App.Make;
