@@ -31,7 +31,7 @@ namespace ZenroZo
 
         private AccountTable _accountTable = new AccountTable();
 
-        private const Int32 smallWightResolution = 1080;
+        private const Int32 smallWidthResolution = 1080;
         private const Int32 smallHeightResolution = 1920;
 
         static BDConnection database;
@@ -125,7 +125,7 @@ namespace ZenroZo
             double Height = mainDisplayInfo.Height;
             double Width = mainDisplayInfo.Width;
 
-            return Width <= smallWightResolution && Height <= smallHeightResolution;
+            return Width <= smallWidthResolution && Height <= smallHeightResolution;
         }
 
         public MaterialLoadingDialogConfiguration LoadingConfiguration()
