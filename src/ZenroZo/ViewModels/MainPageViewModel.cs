@@ -33,48 +33,48 @@ namespace ZenroZo.ViewModels
             CommandAbout = new DelegateCommand(() =>
             {
                 NavigationPage("AboutPage");
-            }).ObservesCanExecute(() => _FrameEnable);
+            }).ObservesCanExecute(() => FrameEnable);
             CommandFavorite = new DelegateCommand(() =>
             {
                 NavigationPage("FavoritePage");
-            }).ObservesCanExecute(() => _FrameEnable);
+            }).ObservesCanExecute(() => FrameEnable);
             CommandSelectVehicles = new DelegateCommand(() =>
             {
                 NavigationPage("SelectMakePage");
-            }).ObservesCanExecute(() => _FrameEnable);
+            }).ObservesCanExecute(() => FrameEnable);
             CommandAccount = new DelegateCommand(() =>
             {
                 NavigationPage("AccountPage");
-            }).ObservesCanExecute(() => _FrameEnable);
+            }).ObservesCanExecute(() => FrameEnable);
             CommandQuickGuide = new DelegateCommand(() =>
             {
                 NavigationPage("InfoPage");
-            }).ObservesCanExecute(() => _FrameEnable);
-            CommandNavWebSite = new DelegateCommand<string>(NavigationWebPage).ObservesCanExecute(() => _FrameEnable);
+            }).ObservesCanExecute(() => FrameEnable);
+            CommandNavWebSite = new DelegateCommand<string>(NavigationWebPage).ObservesCanExecute(() => FrameEnable);
         }
 
         private async void NavigationWebPage(string url)
         {
-            if (_FrameEnable == false) return;
-            _FrameEnable = false;
+            if (FrameEnable == false) return;
+            FrameEnable = false;
 
             await Launcher.OpenAsync(new Uri(url));
 
-            _FrameEnable = true;
+            FrameEnable = true;
         }
 
 
         private async void NavigationPage(string view)
         {
-            if (_FrameEnable == false) return;
-            _FrameEnable = false;
+            if (FrameEnable == false) return;
+            FrameEnable = false;
 
 
             bool internet = ((App)App.Current).CheckConnection();
             if (internet == false)
             {
                 await _pageDialogService.DisplayAlertAsync("Network", AppResources.lbWifiConnection, "Ok");
-                _FrameEnable = true;
+                FrameEnable = true;
                 return;
             }
 
@@ -98,7 +98,7 @@ namespace ZenroZo.ViewModels
             }
 
 
-            _FrameEnable = true;
+            FrameEnable = true;
         }
 
         private async Task<bool> CheckUUID()
@@ -125,7 +125,7 @@ namespace ZenroZo.ViewModels
 
 
 
-        public string _SourceImage { get { return _sourceImage; } set { SetProperty(ref _sourceImage, value); } }
-        public bool _FrameEnable { get { return _frameEnable; } set { SetProperty(ref _frameEnable, value); } }
+        public string SourceImage { get { return _sourceImage; } set { SetProperty(ref _sourceImage, value); } }
+        public bool FrameEnable { get { return _frameEnable; } set { SetProperty(ref _frameEnable, value); } }
     }
 }
